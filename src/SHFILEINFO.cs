@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+namespace IconBuild
+{
+	/// <summary>
+	/// Shell32 SHGetFileInfo 返回的文件信息
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+	public struct SHFILEINFO
+	{
+		public IntPtr hIcon;
+		public int iIcon;
+		public uint dwAttributes;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+		public string szDisplayName;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
+		public string szTypeName;
+	}
+}
