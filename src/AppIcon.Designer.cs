@@ -162,7 +162,7 @@ namespace IconBuild
 
 		private void AppIcon_MouseLeave(object sender, EventArgs e)
 		{
-
+			if (!this.ClientRectangle.Contains(this.PointToClient(Cursor.Position)))
 			this.BorderStyle = System.Windows.Forms.BorderStyle.None;
 		}
 		public bool isshowdel { get; set; }

@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using IconBuild;
 using MySpace.Model;
 using Xunit;
 
@@ -35,6 +34,7 @@ namespace IconBuild.Tests
 				{
 					OnMouseLeave(EventArgs.Empty);
 				}
+				Application.DoEvents();
 			}
 			public void ClickDelete()
 			{
@@ -58,6 +58,7 @@ namespace IconBuild.Tests
 		Tile Host(AppData a)
 		{
 			Form host = new Form();
+			a.AppFontSize = a.AppFontSize ?? "10";
 			Tile tile = new Tile(a);
 			host.Controls.Add(tile);
 			hosts.Add(host);
@@ -200,11 +201,15 @@ namespace IconBuild.Tests
 		}
 
 		[Fact]
-		public void HoverGivesTheTileASingleBorder()
+		public void HoverBorderStaysUntilThePointerLeavesTheTile()
 		{
 			Tile tile = Host(new AppData { AppName = "悬停" });
 			tile.Hover(true);
 			Assert.Equal(BorderStyle.FixedSingle, tile.BorderStyle);
+			Cursor.Position = tile.PointToScreen(new Point(50, 50));
+			tile.Hover(false);
+			Assert.Equal(BorderStyle.FixedSingle, tile.BorderStyle);
+			Cursor.Position = tile.PointToScreen(new Point(500, 500));
 			tile.Hover(false);
 			Assert.Equal(BorderStyle.None, tile.BorderStyle);
 		}
