@@ -53,6 +53,7 @@ namespace IconBuild.Tests
 		public void Dispose()
 		{
 			hosts.ForEach(f => f.Dispose());
+			Directory.Delete(dir, true);
 		}
 
 		Tile Host(AppData a)
