@@ -12,7 +12,7 @@ namespace IconBuild
 			if(a != null)
 			{
 				appback = System.Drawing.ColorTranslator.FromHtml(a.AppBack);
-				float.TryParse(a.AppFontSize, out appfontsize);
+				appfontsize = float.TryParse(a.AppFontSize, out float size) ? size : appfontsize;
 				AppName = a.AppName;
 				AppType = a.AppType;
 				AppTypeName = a.AppTypeName;

@@ -59,7 +59,6 @@ namespace IconBuild.Tests
 		Tile Host(AppData a)
 		{
 			Form host = new Form();
-			a.AppFontSize = a.AppFontSize ?? "10";
 			Tile tile = new Tile(a);
 			host.Controls.Add(tile);
 			hosts.Add(host);
@@ -92,7 +91,10 @@ namespace IconBuild.Tests
 			Assert.Equal("记事本", name.Text);
 			Assert.Equal(14f, name.Font.Size);
 			Assert.Equal(ColorTranslator.FromHtml("#336699"), tile.BackColor);
-			Assert.Equal("notepad.exe", Find<Label>(Host(new AppData { FilePaths = "/opt/none/notepad.exe" }), "lb_name").Text);
+			Tile unnamed = Host(new AppData { AppBack = "#336699", FilePaths = "/opt/none/notepad.exe" });
+			Assert.Equal("notepad.exe", Find<Label>(unnamed, "lb_name").Text);
+			Assert.Equal(10f, Find<Label>(unnamed, "lb_name").Font.Size);
+			Assert.Equal(tile.BackColor, unnamed.BackColor);
 		}
 
 		[Fact]
