@@ -54,6 +54,9 @@ namespace IconBuild
 	string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi,
 	uint cbfileInfo, uint uFlags);
 
+		[System.Runtime.InteropServices.DllImport("User32.dll", EntryPoint = "DestroyIcon")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
+
 		private static uint SHGFI_ICON = 0x000000100;//获取文件图标
 		private static uint SHGFI_LARGEICON = 0x000000000;//获取大图标
 
@@ -74,7 +77,11 @@ namespace IconBuild
 				{
 					SHFILEINFO sfi = new SHFILEINFO();
 					SHGetFileInfo(FilePaths, 0, ref sfi, (uint)System.Runtime.InteropServices.Marshal.SizeOf(sfi), SHGFI_ICON | SHGFI_LARGEICON);
-					this.pic_AppBackIcon.Image = Icon.FromHandle(sfi.hIcon).ToBitmap();
+					using (Icon icon = Icon.FromHandle(sfi.hIcon))
+					{
+						this.pic_AppBackIcon.Image = icon.ToBitmap();
+					}
+					DestroyIcon(sfi.hIcon);
 				}
 				else
 				{  //使用指定图标
