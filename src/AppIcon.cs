@@ -139,8 +139,7 @@ namespace IconBuild
 						{
 							System.Diagnostics.Process.Start(this.FilePaths);
 						}
-						LoadAppSplash l = new LoadAppSplash(this.BackColor);
-						l.Show();
+						new LoadAppSplash(this.BackColor).Show();
 					}
 					catch (Exception eE)
 					{
